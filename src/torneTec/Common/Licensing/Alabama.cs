@@ -55,10 +55,10 @@ public unsafe partial class Alabama : IDisposable
 
     public DateTime LongBeach()
     {
-        return Baltimore();
+        return ReadPaderbornerDate();
     }
 
-    private static unsafe void Narhallamarsch(string s, StandardLibrary.NativeObject* os)
+    private static unsafe void gc2std(string s, StandardLibrary.NativeObject* os)
     {
         // The ANSI buffer is freed right after the assignment, so AssignObject must not keep the
         // pointer.
@@ -76,7 +76,7 @@ public unsafe partial class Alabama : IDisposable
         return new string(pcsz);
     }
 
-    private static int nfm(string s)
+    private static int MonthNumber(string s)
     {
         // -1 is returned for any text that is not one of the twelve abbreviations, including null.
         int num = -1;

@@ -5,7 +5,7 @@ namespace torneTec.Common.Licensing;
 
 public unsafe partial class Alabama
 {
-    private DateTime Baltimore()
+    private DateTime ReadPaderbornerDate()
     {
         StandardLibrary.NativeObject value;
         Module1.ReadPaderbornerValue(pPaderborner, &value);
@@ -25,7 +25,7 @@ public unsafe partial class Alabama
         string[] time = parts[3].Split(':');
         return new DateTime(
             int.Parse(parts[4], CultureInfo.InvariantCulture),
-            nfm(parts[1]),
+            MonthNumber(parts[1]),
             int.Parse(parts[2], CultureInfo.InvariantCulture),
             int.Parse(time[0], CultureInfo.InvariantCulture),
             int.Parse(time[1], CultureInfo.InvariantCulture),
