@@ -39,11 +39,10 @@ public unsafe partial class Alabama : IDisposable
         Paderborner* ptr = pPaderborner;
         if (ptr != null)
         {
-            Paderborner* ptr2 = ptr;
             // The destructor runs before the memory is freed, and the field is nulled afterwards
             // so a second Dispose does nothing.
-            Module1.DestroyPaderborner(ptr2);
-            Module1.delete(ptr2);
+            Module1.DestroyPaderborner(ptr);
+            Module1.delete(ptr);
             pPaderborner = null;
         }
     }
@@ -65,8 +64,7 @@ public unsafe partial class Alabama : IDisposable
         IntPtr s2 = Marshal.StringToHGlobalAnsi(s);
         sbyte* ptr = (sbyte*)s2.ToPointer();
         Module1.AssignObject(os, ptr);
-        IntPtr string0 = new IntPtr(ptr);
-        Marshal.FreeHGlobal(string0);
+        Marshal.FreeHGlobal(s2);
     }
 
     private static unsafe string std2gc(StandardLibrary.NativeObject* s)
