@@ -25,37 +25,37 @@ internal partial class Module1
     internal static uint __native_dllmain_reason = uint.MaxValue;
     internal static uint __native_vcclrit_reason = uint.MaxValue;
     internal static __enative_startup_state __native_startup_state;
-    internal static bool an;
-    internal static bool ap;
-    internal static bool au;
-    internal static int aq;
-    internal static uint ba;
-    internal static unsafe delegate*<void>* bb;
-    internal static unsafe delegate*<void>* bc;
+    internal static bool InitializedPerProcess;
+    internal static bool InitializedNative;
+    internal static bool NativeStartedHere;
+    internal static int ReferenceCount;
+    internal static uint __exit_list_size_m;
+    internal static unsafe delegate*<void>* __onexitend_m;
+    internal static unsafe delegate*<void>* __onexitbegin_m;
 
-    internal static bool ch() => false;
+    internal static bool HasPerProcess() => false;
 
-    internal static bool ci() => false;
+    internal static bool HasNative() => false;
 
-    internal static void ck()
+    internal static void InitializeDefaultDomain()
     {
     }
 
-    internal static unsafe void cy(NativeInterop.LanguageSupport* s)
+    internal static unsafe void InitializeLanguageSupport(NativeInterop.LanguageSupport* s)
     {
     }
 
-    internal static void db()
+    internal static void UninitializeDefaultDomain()
     {
     }
 
-    internal static void dm()
+    internal static void CreateAtExitTable()
     {
     }
 
-    internal static bool dn() => false;
+    internal static bool HasAtExitTable() => false;
 
-    internal static void dq()
+    internal static void OnAppDomainExit()
     {
     }
 

@@ -197,9 +197,10 @@ internal partial class Module1
     [return: MarshalAs(UnmanagedType.U1)]
     internal static bool IsNativeStartupPending()
     {
-        // && binds tighter than ||, so this is true when ch() holds with an unset, or when ci()
-        // holds with ap unset and native startup still uninitialized.
-        return ch() && !an || ci() && !ap && __native_startup_state == __enative_startup_state.__uninitialized;
+        // && binds tighter than ||, so this is true when HasPerProcess() holds with
+        // InitializedPerProcess unset, or when HasNative() holds with InitializedNative unset and
+        // native startup still uninitialized.
+        return HasPerProcess() && !InitializedPerProcess || HasNative() && !InitializedNative && __native_startup_state == __enative_startup_state.__uninitialized;
     }
 
     internal static unsafe void ResetExitCallbacksEnabled()
@@ -239,10 +240,10 @@ internal partial class Module1
 
     internal static unsafe void ReportAppDomainInitFailure(NativeInterop.LanguageSupport* s)
     {
-        // The message is stored in the cookie before ck() runs, so a failure inside ck() is
-        // reported with this text.
+        // The message is stored in the cookie before InitializeDefaultDomain() runs, so a failure
+        // inside InitializeDefaultDomain() is reported with this text.
         SetCookieMessage((NativeCookie*)s, "The C++ module failed to load while attempting to initialize the default appdomain.\n");
-        ck();
+        InitializeDefaultDomain();
     }
 
     [System.Diagnostics.DebuggerStepThrough]
@@ -263,18 +264,18 @@ internal partial class Module1
     {
         // Exit callbacks run first, while the runtime flags still show the runtime as started.
         _exit_callback();
-        an = false;
-        // _cexit runs only when au is set, and au is cleared right after, so a second shutdown
-        // never calls _cexit again.
-        if (au)
+        InitializedPerProcess = false;
+        // _cexit runs only when NativeStartedHere is set, and NativeStartedHere is cleared right
+        // after, so a second shutdown never calls _cexit again.
+        if (NativeStartedHere)
         {
             _cexit();
             // Startup state goes back to uninitialized so that a later start initializes the
             // native runtime again.
             __native_startup_state = __enative_startup_state.__uninitialized;
-            au = false;
+            NativeStartedHere = false;
         }
-        ap = false;
+        InitializedNative = false;
         return 0;
     }
 
@@ -287,11 +288,11 @@ internal partial class Module1
         if (ExitCallbacksEnabled != 0 && System.Threading.Interlocked.Exchange(ref ExitGuard, 1) == 0)
         {
             // The count is decremented before the exit callback, and only the caller that brings
-            // it to zero runs db().
-            bool lastReference = System.Threading.Interlocked.Decrement(ref aq) == 0;
+            // it to zero runs UninitializeDefaultDomain().
+            bool lastReference = System.Threading.Interlocked.Decrement(ref ReferenceCount) == 0;
             _app_exit_callback();
             if (lastReference)
-                db();
+                UninitializeDefaultDomain();
         }
     }
 
@@ -302,10 +303,10 @@ internal partial class Module1
         // together with the original exception so the first cause is kept.
         try
         {
-            bool lastReference = System.Threading.Interlocked.Decrement(ref aq) == 0;
+            bool lastReference = System.Threading.Interlocked.Decrement(ref ReferenceCount) == 0;
             RunAppExitCallback();
             if (lastReference)
-                db();
+                UninitializeDefaultDomain();
         }
         catch (System.Exception ex)
         {
@@ -323,14 +324,14 @@ internal partial class Module1
     [System.Runtime.ConstrainedExecution.ReliabilityContract(System.Runtime.ConstrainedExecution.Consistency.WillNotCorruptState, System.Runtime.ConstrainedExecution.Cer.Success), System.Diagnostics.DebuggerStepThrough]
     internal static unsafe void InitializeNativeModule(NativeInterop.LanguageSupport* s)
     {
-        // counted records whether aq was incremented, so the catch blocks undo the count only when
-        // it really went up.
+        // counted records whether ReferenceCount was incremented, so the catch blocks undo the count
+        // only when it really went up.
         bool counted = false;
         System.Runtime.CompilerServices.RuntimeHelpers.PrepareConstrainedRegions();
         try
         {
-            // The cookie message always names the last step entered; a failure in cy() is reported
-            // as a general load failure.
+            // The cookie message always names the last step entered; a failure in
+            // InitializeLanguageSupport() is reported as a general load failure.
             SetCookieMessage((NativeCookie*)s, "The C++ module failed to load.\n");
             System.Runtime.CompilerServices.RuntimeHelpers.PrepareConstrainedRegions();
             try
@@ -340,10 +341,10 @@ internal partial class Module1
             {
                 // Done inside a finally of an empty try so a thread abort cannot land between the
                 // increment and setting counted.
-                System.Threading.Interlocked.Increment(ref aq);
+                System.Threading.Interlocked.Increment(ref ReferenceCount);
                 counted = true;
             }
-            cy(s);
+            InitializeLanguageSupport(s);
         }
         catch (System.Exception ex)
         {
@@ -411,7 +412,7 @@ internal partial class Module1
 
     internal static unsafe void RegisterAppDomainExit()
     {
-        _atexit_m_appdomain(&dq);
+        _atexit_m_appdomain(&OnAppDomainExit);
     }
 
     [System.Diagnostics.DebuggerStepThrough]
@@ -420,9 +421,9 @@ internal partial class Module1
     {
         // The table is created only when it is missing, then checked again so the result shows
         // whether it exists now.
-        if (!dn())
-            dm();
-        return dn();
+        if (!HasAtExitTable())
+            CreateAtExitTable();
+        return HasAtExitTable();
     }
 
     [System.Diagnostics.DebuggerStepThrough]
@@ -432,10 +433,10 @@ internal partial class Module1
         {
             // 128 bytes hold 32 entries of 4 bytes each, which matches the size of 32 set below.
             IntPtr intPtr = Marshal.AllocHGlobal(128);
-            bc = (delegate*<void>*)intPtr.ToPointer();
+            __onexitbegin_m = (delegate*<void>*)intPtr.ToPointer();
             // Begin equal to end means the exit list starts empty.
-            bb = bc;
-            ba = 32u;
+            __onexitend_m = __onexitbegin_m;
+            __exit_list_size_m = 32u;
             return 1;
         }
         // 0 tells the caller the at-exit table could not be set up.
