@@ -190,7 +190,7 @@ internal partial class Module1
     {
         // KeepAlive on a boxed constant changes no state, so this callback does nothing and always
         // returns 0.
-        System.GC.KeepAlive((object)int.MaxValue);
+        System.GC.KeepAlive(int.MaxValue);
         return 0;
     }
 
@@ -359,7 +359,7 @@ internal partial class Module1
         {
             if (counted)
                 ReleaseAfterFailure(s, null);
-            ThrowModuleLoadException(GetCookieMessage((NativeCookie*)s), (System.Exception)null);
+            ThrowModuleLoadException(GetCookieMessage((NativeCookie*)s), null);
         }
     }
 
@@ -467,7 +467,7 @@ internal partial class Module1
         {
             IntPtr intPtr = new IntPtr(t);
             // The GCHandle is boxed as a ValueType for the caller.
-            return (System.ValueType)System.Runtime.InteropServices.GCHandle.FromIntPtr(intPtr);
+            return System.Runtime.InteropServices.GCHandle.FromIntPtr(intPtr);
         }
         return null;
     }
@@ -483,14 +483,11 @@ internal partial class Module1
     [System.Diagnostics.DebuggerStepThrough]
     internal static unsafe delegate*<void*> ResolveMethodPointer(delegate*<void*> methodToken)
     {
-        IntPtr intPtr;
-        System.RuntimeMethodHandle runtimeMethodHandle;
         System.ModuleHandle moduleHandle = GetThisModuleHandle();
         // The pointer value is treated as a metadata token and narrowed to int before it is
         // resolved.
-        runtimeMethodHandle = moduleHandle.ResolveMethodHandle((int)methodToken);
-        intPtr = runtimeMethodHandle.GetFunctionPointer();
-        return (delegate*<void*>)intPtr.ToPointer();
+        System.RuntimeMethodHandle runtimeMethodHandle = moduleHandle.ResolveMethodHandle((int)methodToken);
+        return (delegate*<void*>)runtimeMethodHandle.GetFunctionPointer().ToPointer();
     }
 }
 
